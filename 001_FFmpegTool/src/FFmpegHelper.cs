@@ -1,5 +1,6 @@
 using FFMpegCore;
 using FFMpegCore.Enums;
+using FFMpegCore.Pipes;
 using FormatFactoryModel;
 using System;
 using System.Drawing;
@@ -65,12 +66,12 @@ namespace FFmpegTool
                         model.VideoWidth = analysis.PrimaryVideoStream.Width;
                         model.VideoHeight = analysis.PrimaryVideoStream.Height;
                         model.VideoFrameRate = analysis.PrimaryVideoStream.FrameRate;
-                        model.VideoSamplingRate = analysis.PrimaryVideoStream.BitRate;
+                        model.VideoSamplingRate = (int)analysis.PrimaryVideoStream.BitRate;
 
                         // When a video stream exists, a snapshot replaces the audio cover image
                         // and IsConvertAudio is cleared. A file with both audio and video is
                         // therefore treated as video only.
-                        model.Preview = GetVideoCapture(analysis, size);
+                        model.Preview = GetVideoCapture(inputPath, analysis, size);
                         model.IsConvertAudio = false;
                         model.IsConvertVideo = true;
                     }
@@ -239,8 +240,9 @@ namespace FFmpegTool
         /// <summary>
         /// 获取视频图片
         /// </summary>
+        /// <param name="inputPath"></param>
         /// <param name="mediaAnalysis"></param>
-        public static void GetMainFrame(IMediaAnalysis mediaAnalysis)
+        public static void GetMainFrame(string inputPath, IMediaAnalysis mediaAnalysis)
         {
             double durUs = mediaAnalysis.PrimaryVideoStream.Duration.TotalSeconds;
 
@@ -252,20 +254,28 @@ namespace FFmpegTool
 
             for (int i = 1; i <= numThumbs; i++)
             {
-                GetVideoCapture(mediaAnalysis, null, TimeSpan.FromSeconds(i * step));
+                GetVideoCapture(inputPath, mediaAnalysis, null, TimeSpan.FromSeconds(i * step));
             }
         }
 
         /// <summary>
         /// 获取视频截图
         /// </summary>
+        /// <param name="inputPath"></param>
         /// <param name="mediaFileAnalysis"></param>
         /// <param name="size"></param>
         /// <param name="timeSpan"></param>
         /// <returns></returns>
-        public static BitmapSource GetVideoCapture(IMediaAnalysis mediaFileAnalysis, Size? size = null, TimeSpan? timeSpan = null)
+        public static BitmapSource GetVideoCapture(string inputPath, IMediaAnalysis mediaFileAnalysis, Size? size = null, TimeSpan? timeSpan = null)
         {
-            return BitmapToBitmapImage(FFMpeg.Snapshot(mediaFileAnalysis, size, timeSpan));
+            // The frame comes through a pipe as PNG, so no file is left behind.
+            var (arguments, outputOptions) = SnapshotArgumentBuilder.BuildSnapshotArguments(inputPath, mediaFileAnalysis, size, timeSpan);
+            using var stream = new MemoryStream();
+            arguments.OutputToPipe(new StreamPipeSink(stream), options => outputOptions(options.ForceFormat("image2pipe")))
+                .ProcessSynchronously();
+            stream.Position = 0;
+            using var bitmap = new Bitmap(stream);
+            return BitmapToBitmapImage(bitmap);
         }
         #endregion        
 
