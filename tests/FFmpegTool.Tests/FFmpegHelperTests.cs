@@ -68,8 +68,9 @@ namespace FFmpegTool.Tests
             var ok = await FFmpegHelper.ConvertToVideoFormat(fixture.Clip, output, "avi", "mjpeg", 10, width, height, null);
 
             Assert.True(ok);
-            var video = FFProbe.Analyse(output).PrimaryVideoStream;
-            Assert.Equal("avi", FFProbe.Analyse(output).Format.FormatName);
+            var analysis = FFProbe.Analyse(output);
+            var video = analysis.PrimaryVideoStream;
+            Assert.Equal("avi", analysis.Format.FormatName);
             Assert.Equal("mjpeg", video.CodecName);
             Assert.Equal(10, video.FrameRate);
             Assert.Equal(expectedWidth, video.Width);
