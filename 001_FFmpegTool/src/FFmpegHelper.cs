@@ -5,6 +5,7 @@ using FormatFactoryModel;
 using System;
 using System.Drawing;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Interop;
@@ -33,6 +34,7 @@ namespace FFmpegTool
             // default.
             if (FileExist(inputPath))//判断文件是否存在
             {
+                model.FileExist = true;
                 try
                 {
                     FileInfo file = new FileInfo(inputPath);
@@ -305,10 +307,12 @@ namespace FFmpegTool
         {
             // Any failure during conversion yields null, so the Preview of a MediaInfo may be
             // null.
+            IntPtr hBitmap = IntPtr.Zero;
             try
             {
+                hBitmap = bitmap.GetHbitmap();
                 return Imaging.CreateBitmapSourceFromHBitmap(
-                    bitmap.GetHbitmap(),
+                    hBitmap,
                     IntPtr.Zero,
                     Int32Rect.Empty,
                     BitmapSizeOptions.FromEmptyOptions());
@@ -317,7 +321,15 @@ namespace FFmpegTool
             {
                 return null;
             }
+            finally
+            {
+                // The BitmapSource holds its own copy of the pixels, so the GDI handle is released.
+                DeleteObject(hBitmap);
+            }
         }
+
+        [DllImport("gdi32.dll")]
+        private static extern bool DeleteObject(IntPtr hObject);
         #endregion
     }
 }
