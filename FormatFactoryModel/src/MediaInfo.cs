@@ -7,7 +7,7 @@ using System.Windows.Media.Imaging;
 namespace FormatFactoryModel
 {
     /// <summary>
-    /// One source file in the conversion list. Only StateInFFmepg, RestTime, IsConvertAudio and
+    /// One source file in the conversion list. Only StateInFFmpeg, RestTime, IsConvertAudio and
     /// IsConvertVideo raise PropertyChanged; other setters do not notify bound views.
     /// </summary>
     public class MediaInfo : INotifyPropertyChanged
@@ -102,13 +102,13 @@ namespace FormatFactoryModel
         /// <summary>
         /// Processing status in ffmpeg
         /// </summary>
-        VideoStateInFFmepg stateInFFmepg;
-        public VideoStateInFFmepg StateInFFmepg
+        VideoStateInFFmpeg stateInFFmpeg;
+        public VideoStateInFFmpeg StateInFFmpeg
         {
-            get { return stateInFFmepg; }
+            get { return stateInFFmpeg; }
             set
             {
-                stateInFFmepg = value;
+                stateInFFmpeg = value;
                 // The three flags are computed from this state, so bound views are told they
                 // changed.
                 RaisePropertyChanged(nameof(IsNotingStateInFFmpeg));
@@ -116,7 +116,7 @@ namespace FormatFactoryModel
                 RaisePropertyChanged(nameof(IsExecutedInFFmpeg));
             }
         }
-        public enum VideoStateInFFmepg
+        public enum VideoStateInFFmpeg
         {
             /// <summary>
             /// Noting is the enum's default value, so new instances start in this state.
@@ -128,15 +128,15 @@ namespace FormatFactoryModel
 
         public bool IsNotingStateInFFmpeg
         {
-            get => StateInFFmepg == VideoStateInFFmepg.Noting;
+            get => StateInFFmpeg == VideoStateInFFmpeg.Noting;
         }
         public bool IsExecutingInFFmpeg
         {
-            get => StateInFFmepg == VideoStateInFFmepg.Executing;
+            get => StateInFFmpeg == VideoStateInFFmpeg.Executing;
         }
         public bool IsExecutedInFFmpeg
         {
-            get => StateInFFmepg == VideoStateInFFmepg.Executed;
+            get => StateInFFmpeg == VideoStateInFFmpeg.Executed;
         }
 
         /// <summary>

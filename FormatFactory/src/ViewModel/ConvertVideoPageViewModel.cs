@@ -102,7 +102,7 @@ public class ConvertVideoPageViewModel : ViewModelBase
         while ((media = VideoList.FirstOrDefault(v => v.IsNotingStateInFFmpeg)) != null)
         {
             converting = media;
-            media.StateInFFmepg = MediaInfo.VideoStateInFFmepg.Executing;
+            media.StateInFFmpeg = MediaInfo.VideoStateInFFmpeg.Executing;
             try
             {
                 bool done;
@@ -136,7 +136,7 @@ public class ConvertVideoPageViewModel : ViewModelBase
             {
                 MessageBox.Show($"{media.FileName}: {ex.Message}");
             }
-            media.StateInFFmepg = MediaInfo.VideoStateInFFmepg.Executed;
+            media.StateInFFmpeg = MediaInfo.VideoStateInFFmpeg.Executed;
         }
         converting = null;
     }
