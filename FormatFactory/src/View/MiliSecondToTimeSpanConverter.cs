@@ -5,9 +5,9 @@ using System.Windows.Data;
 namespace FormatFactory.View;
 
 /// <summary>
-/// Converter for milisecond to TimeSpan.
+/// Converter for millisecond to TimeSpan.
 /// </summary>
-public class MiliSecondToTimeSpenConverter : IValueConverter
+public class MiliSecondToTimeSpanConverter : IValueConverter
 {
     /// <inheritdoc/>
     public object Convert(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)
