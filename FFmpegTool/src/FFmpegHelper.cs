@@ -246,13 +246,13 @@ namespace FFmpegTool
         /// <param name="mediaAnalysis"></param>
         public static void GetMainFrame(string inputPath, IMediaAnalysis mediaAnalysis)
         {
-            double durUs = mediaAnalysis.PrimaryVideoStream.Duration.TotalSeconds;
+            double durationSeconds = mediaAnalysis.PrimaryVideoStream.Duration.TotalSeconds;
 
             // Up to seven frames are taken at whole-second steps. For example, 20 s gives step 2
             // and frames at 2, 4 … 14 s, and 5.4 s gives 5 frames one second apart.
             int numThumbs = 7;
-            if (durUs <= 7) { numThumbs = (int)Math.Floor(durUs); };
-            int step = (int)Math.Floor(durUs / numThumbs);
+            if (durationSeconds <= 7) { numThumbs = (int)Math.Floor(durationSeconds); };
+            int step = (int)Math.Floor(durationSeconds / numThumbs);
 
             for (int i = 1; i <= numThumbs; i++)
             {

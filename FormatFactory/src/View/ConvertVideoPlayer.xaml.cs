@@ -41,19 +41,19 @@ typeof(bool), typeof(ConvertVideoPlay), new FrameworkPropertyMetadata(false));
         /// </summary>
         public static void OnVideoSourcePropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            if (d is not ConvertVideoPlay videoPalyer)
+            if (d is not ConvertVideoPlay videoPlayer)
             {
                 return;
             }
             if (e.NewValue == null || string.IsNullOrEmpty(e.NewValue.ToString()))
             {
-                if (videoPalyer.Media.IsPlaying)
+                if (videoPlayer.Media.IsPlaying)
                 {
-                    videoPalyer.Stop();
+                    videoPlayer.Stop();
                 }
                 return;
             }
-            videoPalyer.Open(e.NewValue as Uri);
+            videoPlayer.Open(e.NewValue as Uri);
         }
 
         /// <summary>

@@ -49,7 +49,7 @@ namespace FormatFactory.View
                         }
                         if (File.Exists(source))
                         {
-                            vm.AddVideoByAddVideoByDropDownFile(source);
+                            vm.AddVideoByDropDownFile(source);
                         }
                     }
                 }

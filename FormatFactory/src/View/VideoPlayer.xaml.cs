@@ -44,20 +44,20 @@ namespace FormatFactory.View
         /// </summary>
         public static void OnVideoSourcePropertyChangedCallback(DependencyObject d, DependencyPropertyChangedEventArgs e)
         {
-            if (d is not VideoPlayer videoPalyer)
+            if (d is not VideoPlayer videoPlayer)
             {
                 return;
             }
             if (e.NewValue == null || e.NewValue is not MediaInfo ||
                 string.IsNullOrEmpty((e.NewValue as MediaInfo).FileSourcePath))
             {
-                if (videoPalyer.Media.IsPlaying)
+                if (videoPlayer.Media.IsPlaying)
                 {
-                    videoPalyer.Close();
+                    videoPlayer.Close();
                 }
                 return;
             }
-            videoPalyer.Open(new Uri((e.NewValue as MediaInfo).FileSourcePath));
+            videoPlayer.Open(new Uri((e.NewValue as MediaInfo).FileSourcePath));
         }
 
         /// <summary>

@@ -28,7 +28,7 @@ public class CutPageViewModel : ViewModelBase
     /// Adds the file when it is a media file with a video or an audio stream; anything else adds
     /// nothing.
     /// </summary>
-    public void AddVideoByAddVideoByDropDownFile(string file)
+    public void AddVideoByDropDownFile(string file)
     {
         var media = FFmpegHelper.GetVideoCutMsg(file);
         if (media.IsValidMediaFile && (media.IsConvertVideo || media.IsConvertAudio))
@@ -41,7 +41,7 @@ public class CutPageViewModel : ViewModelBase
     {
         foreach (var file in Directory.GetFiles(folder))
         {
-            AddVideoByAddVideoByDropDownFile(file);
+            AddVideoByDropDownFile(file);
         }
     }
 
