@@ -21,17 +21,16 @@ public partial class ImageButton : Button
 		DependencyProperty.Register("UnhoverImage", typeof(ImageSource), typeof(ImageButton));
 	#endregion
 
-	#region -----------HoverBrushBackgroundProperty-----------
+	#region -----------HoverBackgroundBrushProperty-----------
 	public Brush HoverBackgroundBrush
 	{
-		get { return (Brush)GetValue(HoverBrushBackgroundProperty); }
-		set { SetValue(HoverBrushBackgroundProperty, value); }
+		get { return (Brush)GetValue(HoverBackgroundBrushProperty); }
+		set { SetValue(HoverBackgroundBrushProperty, value); }
 	}
 	/// <summary>
-	/// Registered as "HoverBackgroundBrush", which is the name XAML and bindings must use; the
-	/// field name differs. Defaults to transparent.
+	/// Defaults to transparent.
 	/// </summary>
-	public static readonly DependencyProperty HoverBrushBackgroundProperty =
+	public static readonly DependencyProperty HoverBackgroundBrushProperty =
 		DependencyProperty.Register("HoverBackgroundBrush", typeof(Brush), typeof(ImageButton),
 		new PropertyMetadata(Brushes.Transparent));
 	#endregion

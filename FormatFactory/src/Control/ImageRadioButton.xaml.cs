@@ -24,28 +24,27 @@ public partial class ImageRadioButton : RadioButton
 	#region -----------CheckedBackgroundBrushProperty-----------
 	public Brush CheckedBackgroundBrush
 	{
-		get { return (Brush)GetValue(CheckedBrushBackgroundProperty); }
-		set { SetValue(CheckedBrushBackgroundProperty, value); }
+		get { return (Brush)GetValue(CheckedBackgroundBrushProperty); }
+		set { SetValue(CheckedBackgroundBrushProperty, value); }
 	}
 	/// <summary>
-	/// Registered as "CheckedBackgroundBrush"; XAML and bindings use that name, not the field's.
 	/// Defaults to transparent.
 	/// </summary>
-	public static readonly DependencyProperty CheckedBrushBackgroundProperty =
+	public static readonly DependencyProperty CheckedBackgroundBrushProperty =
 		DependencyProperty.Register("CheckedBackgroundBrush", typeof(Brush), typeof(ImageRadioButton),
 		new PropertyMetadata(Brushes.Transparent));
 	#endregion
 
-	#region -----------HoverBrushBackgroundProperty-----------
+	#region -----------HoverBackgroundBrushProperty-----------
 	public Brush HoverBackgroundBrush
 	{
-		get { return (Brush)GetValue(HoverBrushBackgroundProperty); }
-		set { SetValue(HoverBrushBackgroundProperty, value); }
+		get { return (Brush)GetValue(HoverBackgroundBrushProperty); }
+		set { SetValue(HoverBackgroundBrushProperty, value); }
 	}
 	/// <summary>
-	/// Same split between field name and the registered name "HoverBackgroundBrush".
+	/// Defaults to transparent.
 	/// </summary>
-	public static readonly DependencyProperty HoverBrushBackgroundProperty =
+	public static readonly DependencyProperty HoverBackgroundBrushProperty =
 		DependencyProperty.Register("HoverBackgroundBrush", typeof(Brush), typeof(ImageRadioButton),
 		new PropertyMetadata(Brushes.Transparent));
 	#endregion

@@ -21,17 +21,16 @@ public partial class ImageToggleButton : ToggleButton
 		DependencyProperty.Register("UnhoverImage", typeof(ImageSource), typeof(ImageToggleButton));
 	#endregion
 
-	#region -----------HoverBrushBackgroundProperty-----------
+	#region -----------HoverBackgroundBrushProperty-----------
 	public Brush HoverBackgroundBrush
 	{
-		get { return (Brush)GetValue(HoverBrushBackgroundProperty); }
-		set { SetValue(HoverBrushBackgroundProperty, value); }
+		get { return (Brush)GetValue(HoverBackgroundBrushProperty); }
+		set { SetValue(HoverBackgroundBrushProperty, value); }
 	}
 	/// <summary>
-	/// Registered as "HoverBackgroundBrush", the name XAML and bindings must use. Defaults to
-	/// transparent.
+	/// Defaults to transparent.
 	/// </summary>
-	public static readonly DependencyProperty HoverBrushBackgroundProperty =
+	public static readonly DependencyProperty HoverBackgroundBrushProperty =
 		DependencyProperty.Register("HoverBackgroundBrush", typeof(Brush), typeof(ImageToggleButton),
 		new PropertyMetadata(Brushes.Transparent));
 	#endregion
