@@ -42,8 +42,7 @@ namespace FFmpegTool
                     model.FileInfo = file;
                     // Bytes are shown as megabytes with two decimals, e.g. 5,242,880 bytes gives
                     // "5.00M".
-                    var r = (file.Length / 1024.00 / 1024.00).ToString("f2");
-                    model.FileSize = r + "M";
+                    model.FileSize = (file.Length / 1024.00 / 1024.00).ToString("f2") + "M";
                     model.FileName = file.Name;
                     model.FileExtension = file.Extension.TrimStart('.');
                     //获取多媒体文件信息
@@ -59,7 +58,7 @@ namespace FFmpegTool
                         model.AudioSampleRate = analysis.PrimaryAudioStream.SampleRateHz;
                         // This is the default cover for audio. It stays only if no video stream
                         // follows.
-                        model.Preview = (BitmapSource)new BitmapImage(new Uri("pack://application:,,,/FormatFactory;component/img/cover_music_default.png"));
+                        model.Preview = new BitmapImage(new Uri("pack://application:,,,/FormatFactory;component/img/cover_music_default.png"));
                     }
                     //视频
                     if (analysis.PrimaryVideoStream != null)
@@ -153,9 +152,7 @@ namespace FFmpegTool
             // The caller also gets the cancel action so it can stop this particular cut itself.
             cancelAction = cancel;
             return ffmpeg
-                .NotifyOnProgress(new Action<TimeSpan>(v => {
-                    PercentChanged?.Invoke(v);
-                }))
+                .NotifyOnProgress(v => PercentChanged?.Invoke(v))
                 .ProcessAsynchronously();
         }
         #endregion
@@ -198,7 +195,7 @@ namespace FFmpegTool
             // Video and audio conversions share this single field, so CloseApp can cancel only the
             // conversion started last.
             convertProcessor = cancel;
-            return ffmpeg.NotifyOnProgress(new Action<TimeSpan>(v => OnProcessChanged?.Invoke(v)))
+            return ffmpeg.NotifyOnProgress(v => OnProcessChanged?.Invoke(v))
                    .ProcessAsynchronously();
 
         }
@@ -232,7 +229,7 @@ namespace FFmpegTool
             // This replaces any handle left by a video conversion, for the same reason as in
             // ConvertToVideoFormat.
             convertProcessor = cancel;
-            return ffmpeg.NotifyOnProgress(new Action<TimeSpan>(v => OnProcessChanged?.Invoke(v)))
+            return ffmpeg.NotifyOnProgress(v => OnProcessChanged?.Invoke(v))
                    .ProcessAsynchronously();
         }
         #endregion        
@@ -251,7 +248,7 @@ namespace FFmpegTool
             // Up to seven frames are taken at whole-second steps. For example, 20 s gives step 2
             // and frames at 2, 4 … 14 s, and 5.4 s gives 5 frames one second apart.
             int numThumbs = 7;
-            if (durationSeconds <= 7) { numThumbs = (int)Math.Floor(durationSeconds); };
+            if (durationSeconds <= numThumbs) { numThumbs = (int)Math.Floor(durationSeconds); }
             int step = (int)Math.Floor(durationSeconds / numThumbs);
 
             for (int i = 1; i <= numThumbs; i++)

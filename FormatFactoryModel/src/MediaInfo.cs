@@ -168,7 +168,7 @@ namespace FormatFactoryModel
                     return 0;
                 // Integer percentage, e.g. RestTime 45 over 90.7 seconds truncated to 90 gives
                 // 4500 / 90 = 50.
-                return ((int)(RestTime * 100)) / ((int)MediaDuration.TotalSeconds);
+                return RestTime * 100 / (int)MediaDuration.TotalSeconds;
             }
         }
 
@@ -188,7 +188,7 @@ namespace FormatFactoryModel
                     // Divides by 1024. Results of four or more digits have their last two digits
                     // shown as 00, e.g. 2,600,000 / 1024 = 2539 gives "2500kbps". 131072 gives
                     // "128kbps", and zero gives null.
-                    int v = VideoSamplingRate / 1024; ;
+                    int v = VideoSamplingRate / 1024;
                     string s = v.ToString();
                     if (s.Length > 3)
                         return s.Substring(0, s.Length - 2) + "00kbps";

@@ -63,7 +63,7 @@ public partial class ImageRadioButton : RadioButton
 	#region -----------CornerRadiusProperty-----------
 	public int CornerRadius
 	{
-		get { return (int)GetValue(CornerRadiusProperty); ; }
+		get { return (int)GetValue(CornerRadiusProperty); }
 		set { SetValue(CornerRadiusProperty, value); }
 	}
 	/// <summary>

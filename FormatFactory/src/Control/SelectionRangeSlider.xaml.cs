@@ -68,7 +68,7 @@ public partial class SelectionRangeSlider : UserControl
     /// </summary>
     public static readonly DependencyProperty CurrentValueProperty =
         DependencyProperty.Register(nameof(CurrentValue), typeof(long), typeof(SelectionRangeSlider),
-            new PropertyMetadata((long)0, null, new CoerceValueCallback(CurrentValueCoerceValueCallback)));
+            new PropertyMetadata((long)0, null, CurrentValueCoerceValueCallback));
 
 
     public static readonly DependencyProperty MaximumProperty =

@@ -63,7 +63,7 @@ typeof(bool), typeof(ConvertVideoPlay), new FrameworkPropertyMetadata(false));
         public async void Open(Uri videoUri)
         {
             var ret = await Media.Open(videoUri);
-            var rett = await Media.Play();
+            await Media.Play();
             if (!ret)
             {
                 if (Environment.OSVersion.Version.Major == 6)

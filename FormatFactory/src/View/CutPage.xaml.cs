@@ -22,8 +22,7 @@ namespace FormatFactory.View
         /// </summary>
         private void ImageButton_Click(object sender, RoutedEventArgs e)
         {
-            var container = lbVideoInfo.ContainerFromElement((Button)sender);
-            ListBoxItem listItem = (ListBoxItem)container;
+            var listItem = (ListBoxItem)lbVideoInfo.ContainerFromElement((Button)sender);
             listItem.IsSelected = true;
         }
 

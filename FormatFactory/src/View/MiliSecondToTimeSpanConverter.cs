@@ -23,7 +23,7 @@ public class MiliSecondToTimeSpanConverter : IValueConverter
                 // Forever.
                 return duration.HasTimeSpan ? duration.TimeSpan.TotalMilliseconds : 0;
             case double d:
-                return TimeSpan.FromSeconds((double)value);
+                return TimeSpan.FromSeconds(d);
             default:
                 return 0d;
         }

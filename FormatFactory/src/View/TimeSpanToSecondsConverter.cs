@@ -22,7 +22,7 @@ public class TimeSpanToSecondsConverter : IValueConverter
                 // Automatic and Forever have no TimeSpan, so both map to 0.
                 return duration.HasTimeSpan ? duration.TimeSpan.TotalMilliseconds : 0;
             case double d:
-                return TimeSpan.FromSeconds((double)value);
+                return TimeSpan.FromSeconds(d);
             default:
                 return 0d;
         }

@@ -68,7 +68,7 @@ namespace FormatFactory.View
         public async void Open(Uri videoUri)
         {
             srsProcess.StartValue = 0;
-            var ret = await Media.Open(videoUri);
+            await Media.Open(videoUri);
             srsProcess.EndValue = Media.NaturalDuration == null ? 0 : (long)Media.NaturalDuration.Value.TotalMilliseconds;
         }
         public async void Stop()
