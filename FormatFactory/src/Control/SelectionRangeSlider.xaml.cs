@@ -15,10 +15,10 @@ public partial class SelectionRangeSlider : UserControl
         set { SetValue(EndValueProperty, value); }
     }
 
-    public long SmallChanged
+    public long SmallChange
     {
-        get => (long)GetValue(SmallChangedProperty);
-        set { SetValue(SmallChangedProperty, value); }
+        get => (long)GetValue(SmallChangeProperty);
+        set { SetValue(SmallChangeProperty, value); }
     }
 
     /// <summary>
@@ -28,8 +28,8 @@ public partial class SelectionRangeSlider : UserControl
         DependencyProperty.Register("EndValue", typeof(long), typeof(SelectionRangeSlider),
             new PropertyMetadata((long)100));
 
-    public static readonly DependencyProperty SmallChangedProperty =
-        DependencyProperty.Register("SmallChanged", typeof(long), typeof(SelectionRangeSlider),
+    public static readonly DependencyProperty SmallChangeProperty =
+        DependencyProperty.Register("SmallChange", typeof(long), typeof(SelectionRangeSlider),
             new PropertyMetadata((long)100));
 
     public long Maximum
